@@ -15,7 +15,7 @@ namespace ConvertSourceToHtml.ClipboardUtilities
 	public static class ClipboardHtmlWriter
 	{
 		/// <summary>
-		/// Represents the state of the ToClipboard method among threads.
+		/// Represents the state of the Write method among threads.
 		/// </summary>
 		private class ClipboardHtmlWriterState
 		{
