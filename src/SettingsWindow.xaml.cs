@@ -2,7 +2,6 @@ using ConvertSourceToHtml.Properties;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -140,8 +139,7 @@ namespace ConvertSourceToHtml
       /// </summary>
       private void UpdateBindingSource(FrameworkElement element, DependencyProperty property)
       {
-         BindingExpression exp = element.GetBindingExpression(property);
-         exp.UpdateSource();
+         element.GetBindingExpression(property).UpdateSource();
       }
 
       /// <summary>
@@ -179,7 +177,7 @@ namespace ConvertSourceToHtml
       {
          // Dragging starts only on the border itself, not on child controls, so clicks in text
          // boxes and buttons still work.
-         if (e .Source == this.windowBackground)
+         if (e.Source == this.windowBackground)
             this.DragMove();
       }
 
